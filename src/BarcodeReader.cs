@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing.Design;
 using System.Xml;
@@ -60,14 +61,14 @@ namespace BarcodeReader
 
             // Empty hints, so no format restriction or extra decoding options are passed to the
             // reader.
-            Hashtable hints = new Hashtable();
+            IDictionary<ZXing.DecodeHintType, object> hints = new Dictionary<ZXing.DecodeHintType, object>();
 
-            com.google.zxing.MultiFormatReader r = new com.google.zxing.MultiFormatReader();
+            ZXing.MultiFormatReader r = new ZXing.MultiFormatReader();
 
 
             RGBLuminanceSource rawSource = new RGBLuminanceSource(source, source.Width, source.Height);
-            com.google.zxing.Binarizer binarizer = new com.google.zxing.common.HybridBinarizer(rawSource);
-            com.google.zxing.BinaryBitmap bBitmap = new com.google.zxing.BinaryBitmap(binarizer);
+            ZXing.Binarizer binarizer = new ZXing.Common.HybridBinarizer(rawSource);
+            ZXing.BinaryBitmap bBitmap = new ZXing.BinaryBitmap(binarizer);
 
             try
             {
