@@ -90,6 +90,7 @@ namespace BarcodeReader
             // A missing attribute gives 0 here, not the default -1, because Convert.ToInt32 turns
             // a null string into 0; non-numeric text throws FormatException.
             InputImageIndex = Convert.ToInt32(reader.GetAttribute("InputImageIndex"));
+            reader.Skip();
         }
         public void WriteXml(System.Xml.XmlWriter writer)
         {

@@ -42,6 +42,12 @@ public class BarcodeReaderTests : TSInterfaces.IFilterCalculateObjectFromBitmapH
         BarcodeReader.BarcodeReader loaded = (BarcodeReader.BarcodeReader)serializer.Deserialize(new StringReader(xml.ToString()));
         Assert.Equal("front", loaded.Name);
         Assert.Equal(3, loaded.InputImageIndex);
+
+        XmlSerializer listSerializer = new XmlSerializer(typeof(BarcodeReader.BarcodeReader[]));
+        xml = new StringWriter();
+        listSerializer.Serialize(xml, new[] { new BarcodeReader.BarcodeReader { Name = "a" }, new BarcodeReader.BarcodeReader { Name = "b" } });
+        BarcodeReader.BarcodeReader[] list = (BarcodeReader.BarcodeReader[])listSerializer.Deserialize(new StringReader(xml.ToString()));
+        Assert.Equal(new[] { "a", "b" }, System.Array.ConvertAll(list, f => f.Name));
     }
 
     [Fact]
